@@ -8,6 +8,14 @@ namespace NORRAREL.Automation.SocketTools
     public class NORRARELSocket
     {
         /// <summary>
+        /// 注册代码页编码，使 GB2312 可用
+        /// </summary>
+        static NORRARELSocket()
+        {
+            System.Text.Encoding.RegisterProvider( System.Text.CodePagesEncodingProvider.Instance );
+        }
+
+        /// <summary>
         /// 对底层进行Socket 连接，并返回相关信息
         /// </summary>
         /// <param name="floorip">底层Ip地址</param>
